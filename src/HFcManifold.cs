@@ -1,0 +1,357 @@
+namespace HFDiagram
+{
+	using System;
+	using System.Collections;
+	using System.Drawing;
+	using System.Drawing.Printing;
+	using System.IO;
+	using System.Runtime.CompilerServices;
+	using System.Runtime.Serialization;
+	using System.Windows.Forms;
+
+	using ASDiagram;
+
+	using ASInterfaces;
+
+	public class HFcManifold : AScManifold
+	{
+		public HFcManifold()
+		{
+		}
+
+		public override void InitialiserSchema()
+		{
+			base.InitialiserSchema();
+			base.Icon = new Icon(base.GetType(), "HFc15x15_Manifold.ico");
+		}
+
+		protected override void DessinerDimensions(Graphics grfx, bool impression)
+		{
+			grfx.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+			grfx.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
+			StringFormat stringFormat = new StringFormat();
+			stringFormat.Alignment = StringAlignment.Center;
+			stringFormat.LineAlignment = StringAlignment.Far;
+			Font font = new Font("Arial", 12f, grfx.PageUnit);
+			SolidBrush solidBrush = impression ? new SolidBrush(Color.Black) : new SolidBrush(Color.Yellow);
+			if (!impression)
+			{
+				grfx.DrawString(AScEnvironnement.Traduit("Vue Isométrique du Manifold"), font, solidBrush, (float)(this.panel_Dimensions.Width / 2), 20f, stringFormat);
+				grfx.DrawString(AScEnvironnement.Traduit("Vues du Manifold"), font, solidBrush, (float)(this.panel_Dimensions.Width / 2), 190f, stringFormat);
+			}
+			string text = string.Empty;
+			// Only the exact string "metric" selects millimetres; any other value, including null,
+			// labels dimensions in inches.
+			if (AScEnvironnement.DefaultMeasureSystem == "metric")
+			{
+				text = AScEnvironnement.Traduit("mm");
+			}
+			else
+			{
+				text = AScEnvironnement.Traduit("inch");
+			}
+			// The dimension strings are the rounded values with units stored by the dimensions
+			// dialog, not the raw properties used for the face views.
+			grfx.DrawString(this.m_Width + " " + text, font, solidBrush, new PointF(116f, 160f), stringFormat);
+			grfx.DrawString(this.m_Height + " " + text, font, solidBrush, new PointF(46f, 114f), stringFormat);
+			grfx.DrawString(this.m_Depth + " " + text, font, solidBrush, new PointF(211f, 114f), stringFormat);
+			Pen pen = new Pen(Color.Black, 0.2f);
+			Point[] points = new Point[]
+			{
+				new Point(80, 80),
+				new Point(150, 80),
+				new Point(150, 130),
+				new Point(80, 130)
+			};
+			Point[] points2 = new Point[]
+			{
+				new Point(80, 80),
+				new Point(150, 80),
+				new Point(190, 30),
+				new Point(120, 30)
+			};
+			Point[] points3 = new Point[]
+			{
+				new Point(150, 80),
+				new Point(150, 130),
+				new Point(190, 80),
+				new Point(190, 30)
+			};
+			// Faces are filled before any outline is drawn so a later fill cannot cover an edge;
+			// the front face is outlined last.
+			grfx.FillPolygon(new SolidBrush(Color.White), points);
+			grfx.FillPolygon(new SolidBrush(Color.LightGray), points2);
+			grfx.FillPolygon(new SolidBrush(Color.Gray), points3);
+			grfx.DrawPolygon(pen, points2);
+			grfx.DrawPolygon(pen, points3);
+			grfx.DrawPolygon(pen, points);
+			SolidBrush brush = new SolidBrush(Color.Black);
+			Font font2 = new Font("Arial", 11f, FontStyle.Bold, grfx.PageUnit);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Top"), font2, brush, 115f, 110f, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Back"), font2, brush, 135f, 60f, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Right"), font2, brush, 170f, 90f, stringFormat);
+			grfx.DrawLine(pen, new Point(points[0].X - 5, points[0].Y), new Point(points[0].X - 65, points[0].Y));
+			grfx.DrawLine(pen, new Point(points[3].X - 5, points[3].Y), new Point(points[3].X - 65, points[3].Y));
+			grfx.DrawLine(pen, new Point(points3[2].X + 5, points3[2].Y), new Point(points3[2].X + 65, points3[2].Y));
+			grfx.DrawLine(pen, new Point(points[2].X + 5, points[2].Y), new Point(points[2].X + 65, points[2].Y));
+			grfx.DrawLine(pen, new Point(points[3].X, points[3].Y + 5), new Point(points[3].X, points[3].Y + 35));
+			grfx.DrawLine(pen, new Point(points[2].X, points[2].Y + 5), new Point(points[2].X, points[2].Y + 35));
+			// From here on every line gets an arrow at its start point, so the extension lines
+			// above must be drawn before the cap is set.
+			pen.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
+			grfx.DrawLine(pen, new Point(points[0].X - 35, points[0].Y), new Point(points[0].X - 35, points[0].Y + 10));
+			grfx.DrawLine(pen, new Point(points[3].X - 35, points[3].Y), new Point(points[3].X - 35, points[3].Y - 10));
+			grfx.DrawLine(pen, new Point(points[3].X, points[3].Y + 23), new Point(points[3].X + 10, points[3].Y + 23));
+			grfx.DrawLine(pen, new Point(points[2].X, points[2].Y + 23), new Point(points[2].X - 10, points[2].Y + 23));
+			grfx.DrawLine(pen, new Point(points[2].X + 40, points[2].Y), new Point(points[2].X + 48, points[2].Y - 10));
+			grfx.DrawLine(pen, new Point(points3[2].X + 40, points3[2].Y), new Point(points3[2].X + 32, points3[2].Y + 10));
+		}
+
+		protected override void DessinerVuesOrthogonales(Graphics grfx, bool selectionVisible)
+		{
+			double value = (double)this.m_propLargeurManifold.ValeurPropriete;
+			double value2 = (double)this.m_propHauteurManifold.ValeurPropriete;
+			double value3 = (double)this.m_propProfondeurManifold.ValeurPropriete;
+			// Sheet size in mm: three widths side by side is more than needed for
+			// depth+width+depth only when width dominates; height stacks top, front, bottom and
+			// back. Example: width 100, height 40, depth 30 gives 320 by 170.
+			float x = 3f * (float)value + 20f;
+			float y = 2f * (float)value2 + 2f * (float)value3 + 30f;
+			base.DimensionFeuilleMm = new SizeF(x, y);
+			SolidBrush brush = new SolidBrush(Color.White);
+			StringFormat stringFormat = new StringFormat();
+			stringFormat.Alignment = StringAlignment.Center;
+			stringFormat.LineAlignment = StringAlignment.Far;
+			Font font = new Font("Arial", 5f * base.FacteurDeZoom, grfx.PageUnit);
+			// Labels use gray normally and yellow while selection is shown; in the selection case
+			// only fills and labels are drawn, with no outlines or legend.
+			SolidBrush brush2 = (!selectionVisible) ? new SolidBrush(Color.Gray) : new SolidBrush(Color.Yellow);
+			float x2 = (float)value / 2f;
+			// Top, front, bottom and back share one column offset by the depth plus a 10 mm gap,
+			// leaving room for the left view. Each later view in the column moves down by the
+			// previous view's size plus 10 mm.
+			float num = base.PositionFeuilleMm.X + (float)value3 + 10f;
+			float num2 = base.PositionFeuilleMm.Y;
+			this.m_rectTop = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value3));
+			grfx.FillRectangle(brush, this.m_rectTop);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue TOP"), font, brush2, num + x2, num2, stringFormat);
+			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
+			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
+			this.m_rectFront = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value2));
+			grfx.FillRectangle(brush, this.m_rectFront);
+			grfx.DrawString("Vue FRONT", font, brush2, num + x2, num2, stringFormat);
+			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
+			num2 = base.PositionFeuilleMm.Y + (float)value3 + (float)value2 + 20f;
+			this.m_rectBottom = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value3));
+			grfx.FillRectangle(brush, this.m_rectBottom);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue BOTTOM"), font, brush2, num + x2, num2, stringFormat);
+			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
+			num2 = base.PositionFeuilleMm.Y + 2f * (float)value3 + (float)value2 + 30f;
+			this.m_rectBack = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value2));
+			grfx.FillRectangle(brush, this.m_rectBack);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue BACK"), font, brush2, num + x2, num2, stringFormat);
+			// Left and right views are depth wide, so their labels centre on half the depth.
+			x2 = (float)value3 / 2f;
+			num = base.PositionFeuilleMm.X;
+			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
+			this.m_rectLeft = new RectangleF(new PointF(num, num2), new SizeF((float)value3, (float)value2));
+			grfx.FillRectangle(brush, this.m_rectLeft);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue LEFT"), font, brush2, num + x2, num2, stringFormat);
+			num = base.PositionFeuilleMm.X + (float)value3 + (float)value + 20f;
+			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
+			this.m_rectRight = new RectangleF(new PointF(num, num2), new SizeF((float)value3, (float)value2));
+			grfx.FillRectangle(brush, this.m_rectRight);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue RIGHT"), font, brush2, num + x2, num2, stringFormat);
+			if (!selectionVisible)
+			{
+				Pen pen = new Pen(Color.Black, 0.1f);
+				grfx.DrawRectangle(pen, this.m_rectTop.Location.X, this.m_rectTop.Location.Y, this.m_rectTop.Size.Width, this.m_rectTop.Size.Height);
+				grfx.DrawRectangle(pen, this.m_rectFront.Location.X, this.m_rectFront.Location.Y, this.m_rectFront.Size.Width, this.m_rectFront.Size.Height);
+				grfx.DrawRectangle(pen, this.m_rectBottom.Location.X, this.m_rectBottom.Location.Y, this.m_rectBottom.Size.Width, this.m_rectBottom.Size.Height);
+				grfx.DrawRectangle(pen, this.m_rectBack.Location.X, this.m_rectBack.Location.Y, this.m_rectBack.Size.Width, this.m_rectBack.Size.Height);
+				grfx.DrawRectangle(pen, this.m_rectLeft.Location.X, this.m_rectLeft.Location.Y, this.m_rectLeft.Size.Width, this.m_rectLeft.Size.Height);
+				grfx.DrawRectangle(pen, this.m_rectRight.Location.X, this.m_rectRight.Location.Y, this.m_rectRight.Size.Width, this.m_rectRight.Size.Height);
+				// The isometric legend is drawn in pixel units at scale 0.75, so the current unit
+				// and scale are saved first and restored afterwards; without the restore, later
+				// drawing on this Graphics would use the wrong units.
+				GraphicsUnit pageUnit = grfx.PageUnit;
+				float pageScale = grfx.PageScale;
+				grfx.PageUnit = GraphicsUnit.Pixel;
+				grfx.PageScale = 0.75f;
+				// Passing true draws in print colours and skips the two screen titles.
+				this.DessinerDimensions(grfx, true);
+				grfx.PageUnit = pageUnit;
+				grfx.PageScale = pageScale;
+			}
+		}
+
+		public override void DeSerializeNoeud(IFormatter formatter, Stream openStream)
+		{
+			base.DeSerializeNoeud(formatter, openStream);
+			// The progress maximum counts every child node, and every child advances it, so the
+			// bar ends full even when a child loads no symbol.
+			base.BarreProgression.Maximum = base.ListeNoeudFils.Count;
+			base.BarreProgression.ValeurProgression = 0;
+			base.BarreProgression.Afficher(true, "Manifold");
+			foreach (ASiNoeud asiNoeud in this.ListeNoeudFils)
+			{
+				// Only type 3 nodes are cast to components, so the cast is reached only for those.
+				if (asiNoeud.TypeDeNoeud == 3 && !((ASiComposant)asiNoeud).IsOfType(33))
+				{
+					ASiComposant asiComposant = (ASiComposant)asiNoeud;
+					// Manifold-only components, Idt 6000000 items and Idf 12 items get no symbol
+					// image; the others load theirs from composants.dll in the application folder.
+					if (!asiComposant.IsManifoldOnly && asiComposant.Idt != 6000000 && asiComposant.Idf != 12)
+					{
+						string text = AScEnvironnement.CheminApplication + "\\composants.dll";
+						asiComposant.LoadImageSymbole(text);
+					}
+				}
+				if (base.BarreProgression != null)
+				{
+					base.BarreProgression.ValeurProgression++;
+				}
+			}
+			// Runs after all symbols are loaded so the component list sees the finished state.
+			this.MAJListeComposants();
+		}
+
+		protected override void panel_Dimensions_Click(object sender, EventArgs e)
+		{
+			// The dialog receives the BOM properties by reference and may replace them, so the
+			// display strings below are read only after it closes with OK.
+			HFcDlgDimensionsManifold hFcDlgDimensionsManifold = new HFcDlgDimensionsManifold(this, ref this.m_propLargeurManifoldBOM, ref this.m_propHauteurManifoldBOM, ref this.m_propProfondeurManifoldBOM);
+			if (hFcDlgDimensionsManifold.ShowDialog() == DialogResult.OK)
+			{
+				this.m_Width = this.m_propLargeurManifoldBOM.ValeurProprieteAvecUniteArrondie.ToString();
+				this.m_Height = this.m_propHauteurManifoldBOM.ValeurProprieteAvecUniteArrondie.ToString();
+				this.m_Depth = this.m_propProfondeurManifoldBOM.ValeurProprieteAvecUniteArrondie.ToString();
+				((ASiProjet)this.NoeudParent).IsModified = true;
+				this.panel_Dimensions.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// A reference of type 2 accepts only nodes of type 3; every other pair is rejected.
+		/// </summary>
+		protected override bool bVerifierComposantDeBonType(int typeReference, int type)
+		{
+			bool result;
+			if (typeReference == 2 && type == 3)
+			{
+				result = true;
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Returns cavity values for components on the given face, joined with " / ", and counts
+		/// only the ones that have a Cavité property. An empty string with a count of 0 means none
+		/// matched. Face names must match exactly, case included.
+		/// </summary>
+		public override string GetListeLabelsComposantsAvecCaviteSurManifold(string a_Face, out int a_nombreTrouve)
+		{
+			string text = string.Empty;
+			a_nombreTrouve = 0;
+			foreach (ASiNoeud asiNoeud in this.ListeNoeudFils)
+			{
+				if (asiNoeud.TypeDeNoeud == 3 && !((ASiComposant)asiNoeud).IsOfType(33) && ((ASiComposant)asiNoeud).Idf != 12)
+				{
+					ASiPropriete propriete = ((ASiComposant)asiNoeud).GetPropriete("Idt");
+					// Idt 6000000 items are left out here and listed by
+					// GetListeLabelsPortsSurManifold instead, so each component shows up in only
+					// one of the two lists.
+					if (propriete != null && ((ASiComposant)asiNoeud).Idt != 6000000)
+					{
+						string faceComposant = base.GetFaceComposant((ASiComposant)asiNoeud);
+						if (faceComposant.CompareTo(a_Face) == 0)
+						{
+							ASiPropriete propriete2 = ((ASiComposant)asiNoeud).GetPropriete("Cavité");
+							if (propriete2 != null)
+							{
+								a_nombreTrouve++;
+								if (text == string.Empty)
+								{
+									text = propriete2.ValeurPropriete.ToString();
+								}
+								else
+								{
+									text = text + " / " + propriete2.ValeurPropriete.ToString();
+								}
+							}
+						}
+					}
+				}
+			}
+			return text;
+		}
+
+		/// <summary>
+		/// Same joining and counting as the cavity list, restricted to Idt 6000000 items and using
+		/// their Label property.
+		/// </summary>
+		public override string GetListeLabelsPortsSurManifold(string a_Face, out int a_nombreTrouve)
+		{
+			string text = string.Empty;
+			a_nombreTrouve = 0;
+			foreach (ASiNoeud asiNoeud in this.ListeNoeudFils)
+			{
+				if (asiNoeud.TypeDeNoeud == 3 && !((ASiComposant)asiNoeud).IsOfType(33) && ((ASiComposant)asiNoeud).Idf != 12 && ((ASiComposant)asiNoeud).Idt == 6000000)
+				{
+					string faceComposant = base.GetFaceComposant((ASiComposant)asiNoeud);
+					if (faceComposant.CompareTo(a_Face) == 0)
+					{
+						ASiPropriete propriete = ((ASiComposant)asiNoeud).GetPropriete("Label");
+						if (propriete != null)
+						{
+							a_nombreTrouve++;
+							if (text == string.Empty)
+							{
+								text = propriete.ValeurPropriete.ToString();
+							}
+							else
+							{
+								text = text + " / " + propriete.ValeurPropriete.ToString();
+							}
+						}
+					}
+				}
+			}
+			return text;
+		}
+
+		public override object GetParam(int type)
+		{
+			object result;
+			switch (type)
+			{
+			// These four requests all answer whether at least one type 3 object is selected; other
+			// codes go to the base class.
+			case 1020:
+			case 1021:
+			case 1022:
+			case 1023:
+			{
+				ArrayList listeObjetSelectionne = base.GetListeObjetSelectionne(3);
+				if (listeObjetSelectionne.Count > 0)
+				{
+					result = true;
+				}
+				else
+				{
+					result = false;
+				}
+				break;
+			}
+			default:
+				result = base.GetParam(type);
+				break;
+			}
+			return result;
+		}
+	}
+}
