@@ -38,9 +38,10 @@ namespace HFDiagram
 		/// <param name="propDepth">profondeur du manifold</param>
 		public HFcDlgDimensionsManifold( ASInterfaces.ASiNoeud a_parent, ref ASInterfaces.ASiPropriete propWidth, ref ASInterfaces.ASiPropriete propHeight, ref ASInterfaces.ASiPropriete propDepth )
 		{
-			// mémoriser les propriétés
-			m_propProfondeur = propWidth;
-			m_propHauteur = propHeight;
+			// mémoriser les propriétés, chacune sous le champ que lit et écrit sa case :
+			// m_editHauteur avec m_propProfondeur, m_editLargeur avec m_propHauteur, m_editProfondeur avec m_propLargeur
+			m_propProfondeur = propHeight;
+			m_propHauteur = propWidth;
 			m_propLargeur = propDepth;
 
 			// ajuster la culture
