@@ -112,10 +112,10 @@ namespace HFDiagram
 			double value = (double)this.m_propLargeurManifold.ValeurPropriete;
 			double value2 = (double)this.m_propHauteurManifold.ValeurPropriete;
 			double value3 = (double)this.m_propProfondeurManifold.ValeurPropriete;
-			// Sheet size in mm: three widths side by side is more than needed for
-			// depth+width+depth only when width dominates; height stacks top, front, bottom and
-			// back. Example: width 100, height 40, depth 30 gives 320 by 170.
-			float x = 3f * (float)value + 20f;
+			// Sheet size in mm: the left view, the column of width and the right view side by side
+			// (depth+width+depth and two 10 mm gaps); height stacks top, front, bottom and
+			// back. Example: width 100, height 40, depth 30 gives 180 by 170.
+			float x = 2f * (float)value3 + (float)value + 20f;
 			float y = 2f * (float)value2 + 2f * (float)value3 + 30f;
 			base.DimensionFeuilleMm = new SizeF(x, y);
 			SolidBrush brush = new SolidBrush(Color.White);
@@ -139,7 +139,7 @@ namespace HFDiagram
 			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
 			this.m_rectFront = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value2));
 			grfx.FillRectangle(brush, this.m_rectFront);
-			grfx.DrawString("Vue FRONT", font, brush2, num + x2, num2, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue FRONT"), font, brush2, num + x2, num2, stringFormat);
 			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
 			num2 = base.PositionFeuilleMm.Y + (float)value3 + (float)value2 + 20f;
 			this.m_rectBottom = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value3));
@@ -229,6 +229,7 @@ namespace HFDiagram
 				((ASiProjet)this.NoeudParent).IsModified = true;
 				this.panel_Dimensions.Invalidate();
 			}
+			hFcDlgDimensionsManifold.Dispose();
 		}
 
 		/// <summary>

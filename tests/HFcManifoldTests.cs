@@ -66,7 +66,7 @@ namespace HFDiagram.Tests
 
 			Assert.NotEqual( 0, DessinerVues( manifold, false ) );
 
-			Assert.Equal( new SizeF( 320f, 170f ), manifold.DimensionFeuilleMm );
+			Assert.Equal( new SizeF( 180f, 170f ), manifold.DimensionFeuilleMm );
 			float x = manifold.PositionFeuilleMm.X;
 			float y = manifold.PositionFeuilleMm.Y;
 			Assert.Equal( new RectangleF( x + 40f, y, 100f, 30f ), Hote.Champ( manifold, "m_rectTop" ) );
@@ -77,6 +77,11 @@ namespace HFDiagram.Tests
 			Assert.Equal( new RectangleF( x + 150f, y + 40f, 30f, 40f ), Hote.Champ( manifold, "m_rectRight" ) );
 
 			Assert.Equal( 0, DessinerVues( manifold, true ) );
+
+			// plus profond que large : la vue de droite finit au bord de la feuille
+			HFcManifold profond = Hote.NouveauManifold( 20, 40, 100 );
+			DessinerVues( profond, false );
+			Assert.Equal( profond.PositionFeuilleMm.X + profond.DimensionFeuilleMm.Width, ( (RectangleF)Hote.Champ( profond, "m_rectRight" ) ).Right );
 		}
 
 		private static AScComposant Composant( string face, int idt )
