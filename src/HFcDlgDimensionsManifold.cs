@@ -22,9 +22,9 @@ namespace HFDiagram
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.Label label6;
-		private ASInterfaces.ASiPropriete m_propProfondeur;
 		private ASInterfaces.ASiPropriete m_propHauteur;
 		private ASInterfaces.ASiPropriete m_propLargeur;
+		private ASInterfaces.ASiPropriete m_propProfondeur;
 		private System.ComponentModel.Container components = null;
 
 		#endregion
@@ -38,11 +38,10 @@ namespace HFDiagram
 		/// <param name="propDepth">profondeur du manifold</param>
 		public HFcDlgDimensionsManifold( ASInterfaces.ASiNoeud a_parent, ref ASInterfaces.ASiPropriete propWidth, ref ASInterfaces.ASiPropriete propHeight, ref ASInterfaces.ASiPropriete propDepth )
 		{
-			// mémoriser les propriétés, chacune sous le champ que lit et écrit sa case :
-			// m_editHauteur avec m_propProfondeur, m_editLargeur avec m_propHauteur, m_editProfondeur avec m_propLargeur
-			m_propProfondeur = propHeight;
-			m_propHauteur = propWidth;
-			m_propLargeur = propDepth;
+			// mémoriser les propriétés
+			m_propHauteur = propHeight;
+			m_propLargeur = propWidth;
+			m_propProfondeur = propDepth;
 
 			// ajuster la culture
 			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo( "en" );
@@ -55,15 +54,15 @@ namespace HFDiagram
 			AScEnvironnement.TraductionControles( this );
 
 			//Initialisation des "unitelabel"
-			string metre = string.Empty;
+			string unite = string.Empty;
 			// Any measure system other than "metric" shows inches.
 			if( AScEnvironnement.DefaultMeasureSystem == "metric" )
 			{
-				metre = AScEnvironnement.Traduit("mm");
+				unite = AScEnvironnement.Traduit("mm");
 			}
 			else
 			{
-				metre = AScEnvironnement.Traduit("in");
+				unite = AScEnvironnement.Traduit("in");
 			}
 
 			//Choix de l'unité par défaut
@@ -71,19 +70,19 @@ namespace HFDiagram
 			// The unit is set on the properties themselves before the rounded values are read, so
 			// the text boxes show values in that unit, and the properties keep that unit after the
 			// dialog closes.
-			m_propProfondeur.UniteCourante = unitecourante;
 			m_propHauteur.UniteCourante = unitecourante;
 			m_propLargeur.UniteCourante = unitecourante;
+			m_propProfondeur.UniteCourante = unitecourante;
 
 			//Affichage des valeurs sur la boîte de dialogue
-			m_editHauteur.Text = m_propProfondeur.ValeurProprieteAvecUniteArrondie.ToString();
-			m_editLargeur.Text = m_propHauteur.ValeurProprieteAvecUniteArrondie.ToString();
-			m_editProfondeur.Text = m_propLargeur.ValeurProprieteAvecUniteArrondie.ToString();
+			m_editHauteur.Text = m_propHauteur.ValeurProprieteAvecUniteArrondie.ToString();
+			m_editLargeur.Text = m_propLargeur.ValeurProprieteAvecUniteArrondie.ToString();
+			m_editProfondeur.Text = m_propProfondeur.ValeurProprieteAvecUniteArrondie.ToString();
 
 			//Iniatilisation des unités
-			label4.Text = metre;
-			label5.Text = metre;
-			label6.Text = metre;
+			label4.Text = unite;
+			label5.Text = unite;
+			label6.Text = unite;
 		}
 
 		/// <summary>
@@ -251,14 +250,10 @@ namespace HFDiagram
 		{
 			// Cancel has no handler, so only OK writes the edited text back to the properties; the
 			// text is passed unchecked in the current unit.
-			string textHauteur = m_editHauteur.Text;
-			string textLargeur = m_editLargeur.Text;
-			string textProfondeur = m_editProfondeur.Text;
-
 			// mémoriser les propriétés
-			m_propProfondeur.ValeurProprieteAvecUnite = textHauteur;
-			m_propHauteur.ValeurProprieteAvecUnite = textLargeur;
-			m_propLargeur.ValeurProprieteAvecUnite = textProfondeur;
+			m_propHauteur.ValeurProprieteAvecUnite = m_editHauteur.Text;
+			m_propLargeur.ValeurProprieteAvecUnite = m_editLargeur.Text;
+			m_propProfondeur.ValeurProprieteAvecUnite = m_editProfondeur.Text;
 		}
 
 		#endregion
