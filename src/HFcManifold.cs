@@ -109,15 +109,15 @@ namespace HFDiagram
 
 		protected override void DessinerVuesOrthogonales(Graphics grfx, bool selectionVisible)
 		{
-			double value = (double)this.m_propLargeurManifold.ValeurPropriete;
-			double value2 = (double)this.m_propHauteurManifold.ValeurPropriete;
-			double value3 = (double)this.m_propProfondeurManifold.ValeurPropriete;
+			float largeur = (float)(double)this.m_propLargeurManifold.ValeurPropriete;
+			float hauteur = (float)(double)this.m_propHauteurManifold.ValeurPropriete;
+			float profondeur = (float)(double)this.m_propProfondeurManifold.ValeurPropriete;
 			// Sheet size in mm: the left view, the column of width and the right view side by side
 			// (depth+width+depth and two 10 mm gaps); height stacks top, front, bottom and
 			// back. Example: width 100, height 40, depth 30 gives 180 by 170.
-			float x = 2f * (float)value3 + (float)value + 20f;
-			float y = 2f * (float)value2 + 2f * (float)value3 + 30f;
-			base.DimensionFeuilleMm = new SizeF(x, y);
+			float largeurFeuille = 2f * profondeur + largeur + 20f;
+			float hauteurFeuille = 2f * hauteur + 2f * profondeur + 30f;
+			base.DimensionFeuilleMm = new SizeF(largeurFeuille, hauteurFeuille);
 			SolidBrush brush = new SolidBrush(Color.White);
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.Alignment = StringAlignment.Center;
@@ -125,43 +125,43 @@ namespace HFDiagram
 			Font font = new Font("Arial", 5f * base.FacteurDeZoom, grfx.PageUnit);
 			// Labels use gray normally and yellow while selection is shown; in the selection case
 			// only fills and labels are drawn, with no outlines or legend.
-			SolidBrush brush2 = (!selectionVisible) ? new SolidBrush(Color.Gray) : new SolidBrush(Color.Yellow);
-			float x2 = (float)value / 2f;
+			SolidBrush brushLabels = (!selectionVisible) ? new SolidBrush(Color.Gray) : new SolidBrush(Color.Yellow);
+			float demiLargeurVue = largeur / 2f;
 			// Top, front, bottom and back share one column offset by the depth plus a 10 mm gap,
 			// leaving room for the left view. Each later view in the column moves down by the
 			// previous view's size plus 10 mm.
-			float num = base.PositionFeuilleMm.X + (float)value3 + 10f;
-			float num2 = base.PositionFeuilleMm.Y;
-			this.m_rectTop = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value3));
+			float xVue = base.PositionFeuilleMm.X + profondeur + 10f;
+			float yVue = base.PositionFeuilleMm.Y;
+			this.m_rectTop = new RectangleF(new PointF(xVue, yVue), new SizeF(largeur, profondeur));
 			grfx.FillRectangle(brush, this.m_rectTop);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue TOP"), font, brush2, num + x2, num2, stringFormat);
-			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
-			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
-			this.m_rectFront = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value2));
+			grfx.DrawString(AScEnvironnement.Traduit("Vue TOP"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
+			xVue = base.PositionFeuilleMm.X + profondeur + 10f;
+			yVue = base.PositionFeuilleMm.Y + profondeur + 10f;
+			this.m_rectFront = new RectangleF(new PointF(xVue, yVue), new SizeF(largeur, hauteur));
 			grfx.FillRectangle(brush, this.m_rectFront);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue FRONT"), font, brush2, num + x2, num2, stringFormat);
-			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
-			num2 = base.PositionFeuilleMm.Y + (float)value3 + (float)value2 + 20f;
-			this.m_rectBottom = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value3));
+			grfx.DrawString(AScEnvironnement.Traduit("Vue FRONT"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
+			xVue = base.PositionFeuilleMm.X + profondeur + 10f;
+			yVue = base.PositionFeuilleMm.Y + profondeur + hauteur + 20f;
+			this.m_rectBottom = new RectangleF(new PointF(xVue, yVue), new SizeF(largeur, profondeur));
 			grfx.FillRectangle(brush, this.m_rectBottom);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue BOTTOM"), font, brush2, num + x2, num2, stringFormat);
-			num = base.PositionFeuilleMm.X + (float)value3 + 10f;
-			num2 = base.PositionFeuilleMm.Y + 2f * (float)value3 + (float)value2 + 30f;
-			this.m_rectBack = new RectangleF(new PointF(num, num2), new SizeF((float)value, (float)value2));
+			grfx.DrawString(AScEnvironnement.Traduit("Vue BOTTOM"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
+			xVue = base.PositionFeuilleMm.X + profondeur + 10f;
+			yVue = base.PositionFeuilleMm.Y + 2f * profondeur + hauteur + 30f;
+			this.m_rectBack = new RectangleF(new PointF(xVue, yVue), new SizeF(largeur, hauteur));
 			grfx.FillRectangle(brush, this.m_rectBack);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue BACK"), font, brush2, num + x2, num2, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue BACK"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
 			// Left and right views are depth wide, so their labels centre on half the depth.
-			x2 = (float)value3 / 2f;
-			num = base.PositionFeuilleMm.X;
-			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
-			this.m_rectLeft = new RectangleF(new PointF(num, num2), new SizeF((float)value3, (float)value2));
+			demiLargeurVue = profondeur / 2f;
+			xVue = base.PositionFeuilleMm.X;
+			yVue = base.PositionFeuilleMm.Y + profondeur + 10f;
+			this.m_rectLeft = new RectangleF(new PointF(xVue, yVue), new SizeF(profondeur, hauteur));
 			grfx.FillRectangle(brush, this.m_rectLeft);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue LEFT"), font, brush2, num + x2, num2, stringFormat);
-			num = base.PositionFeuilleMm.X + (float)value3 + (float)value + 20f;
-			num2 = base.PositionFeuilleMm.Y + (float)value3 + 10f;
-			this.m_rectRight = new RectangleF(new PointF(num, num2), new SizeF((float)value3, (float)value2));
+			grfx.DrawString(AScEnvironnement.Traduit("Vue LEFT"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
+			xVue = base.PositionFeuilleMm.X + profondeur + largeur + 20f;
+			yVue = base.PositionFeuilleMm.Y + profondeur + 10f;
+			this.m_rectRight = new RectangleF(new PointF(xVue, yVue), new SizeF(profondeur, hauteur));
 			grfx.FillRectangle(brush, this.m_rectRight);
-			grfx.DrawString(AScEnvironnement.Traduit("Vue RIGHT"), font, brush2, num + x2, num2, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Vue RIGHT"), font, brushLabels, xVue + demiLargeurVue, yVue, stringFormat);
 			if (!selectionVisible)
 			{
 				Pen pen = new Pen(Color.Black, 0.1f);
