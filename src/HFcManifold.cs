@@ -3,9 +3,7 @@ namespace HFDiagram
 	using System;
 	using System.Collections;
 	using System.Drawing;
-	using System.Drawing.Printing;
 	using System.IO;
-	using System.Runtime.CompilerServices;
 	using System.Runtime.Serialization;
 	using System.Windows.Forms;
 
@@ -36,41 +34,41 @@ namespace HFDiagram
 			SolidBrush solidBrush = impression ? new SolidBrush(Color.Black) : new SolidBrush(Color.Yellow);
 			if (!impression)
 			{
-				grfx.DrawString(AScEnvironnement.Traduit("Vue Isométrique du Manifold"), font, solidBrush, (float)(this.panel_Dimensions.Width / 2), 20f, stringFormat);
-				grfx.DrawString(AScEnvironnement.Traduit("Vues du Manifold"), font, solidBrush, (float)(this.panel_Dimensions.Width / 2), 190f, stringFormat);
+				grfx.DrawString(AScEnvironnement.Traduit("Vue Isométrique du Manifold"), font, solidBrush, this.panel_Dimensions.Width / 2, 20f, stringFormat);
+				grfx.DrawString(AScEnvironnement.Traduit("Vues du Manifold"), font, solidBrush, this.panel_Dimensions.Width / 2, 190f, stringFormat);
 			}
-			string text = string.Empty;
+			string unite = string.Empty;
 			// Only the exact string "metric" selects millimetres; any other value, including null,
 			// labels dimensions in inches.
 			if (AScEnvironnement.DefaultMeasureSystem == "metric")
 			{
-				text = AScEnvironnement.Traduit("mm");
+				unite = AScEnvironnement.Traduit("mm");
 			}
 			else
 			{
-				text = AScEnvironnement.Traduit("inch");
+				unite = AScEnvironnement.Traduit("inch");
 			}
 			// The dimension strings are the rounded values with units stored by the dimensions
 			// dialog, not the raw properties used for the face views.
-			grfx.DrawString(this.m_Width + " " + text, font, solidBrush, new PointF(116f, 160f), stringFormat);
-			grfx.DrawString(this.m_Height + " " + text, font, solidBrush, new PointF(46f, 114f), stringFormat);
-			grfx.DrawString(this.m_Depth + " " + text, font, solidBrush, new PointF(211f, 114f), stringFormat);
+			grfx.DrawString(this.m_Width + " " + unite, font, solidBrush, new PointF(116f, 160f), stringFormat);
+			grfx.DrawString(this.m_Height + " " + unite, font, solidBrush, new PointF(46f, 114f), stringFormat);
+			grfx.DrawString(this.m_Depth + " " + unite, font, solidBrush, new PointF(211f, 114f), stringFormat);
 			Pen pen = new Pen(Color.Black, 0.2f);
-			Point[] points = new Point[]
+			Point[] faceAvant = new Point[]
 			{
 				new Point(80, 80),
 				new Point(150, 80),
 				new Point(150, 130),
 				new Point(80, 130)
 			};
-			Point[] points2 = new Point[]
+			Point[] faceDessus = new Point[]
 			{
 				new Point(80, 80),
 				new Point(150, 80),
 				new Point(190, 30),
 				new Point(120, 30)
 			};
-			Point[] points3 = new Point[]
+			Point[] faceDroite = new Point[]
 			{
 				new Point(150, 80),
 				new Point(150, 130),
@@ -79,32 +77,32 @@ namespace HFDiagram
 			};
 			// Faces are filled before any outline is drawn so a later fill cannot cover an edge;
 			// the front face is outlined last.
-			grfx.FillPolygon(new SolidBrush(Color.White), points);
-			grfx.FillPolygon(new SolidBrush(Color.LightGray), points2);
-			grfx.FillPolygon(new SolidBrush(Color.Gray), points3);
-			grfx.DrawPolygon(pen, points2);
-			grfx.DrawPolygon(pen, points3);
-			grfx.DrawPolygon(pen, points);
+			grfx.FillPolygon(new SolidBrush(Color.White), faceAvant);
+			grfx.FillPolygon(new SolidBrush(Color.LightGray), faceDessus);
+			grfx.FillPolygon(new SolidBrush(Color.Gray), faceDroite);
+			grfx.DrawPolygon(pen, faceDessus);
+			grfx.DrawPolygon(pen, faceDroite);
+			grfx.DrawPolygon(pen, faceAvant);
 			SolidBrush brush = new SolidBrush(Color.Black);
-			Font font2 = new Font("Arial", 11f, FontStyle.Bold, grfx.PageUnit);
-			grfx.DrawString(AScEnvironnement.Traduit("Manifold Top"), font2, brush, 115f, 110f, stringFormat);
-			grfx.DrawString(AScEnvironnement.Traduit("Manifold Back"), font2, brush, 135f, 60f, stringFormat);
-			grfx.DrawString(AScEnvironnement.Traduit("Manifold Right"), font2, brush, 170f, 90f, stringFormat);
-			grfx.DrawLine(pen, new Point(points[0].X - 5, points[0].Y), new Point(points[0].X - 65, points[0].Y));
-			grfx.DrawLine(pen, new Point(points[3].X - 5, points[3].Y), new Point(points[3].X - 65, points[3].Y));
-			grfx.DrawLine(pen, new Point(points3[2].X + 5, points3[2].Y), new Point(points3[2].X + 65, points3[2].Y));
-			grfx.DrawLine(pen, new Point(points[2].X + 5, points[2].Y), new Point(points[2].X + 65, points[2].Y));
-			grfx.DrawLine(pen, new Point(points[3].X, points[3].Y + 5), new Point(points[3].X, points[3].Y + 35));
-			grfx.DrawLine(pen, new Point(points[2].X, points[2].Y + 5), new Point(points[2].X, points[2].Y + 35));
+			Font fontFaces = new Font("Arial", 11f, FontStyle.Bold, grfx.PageUnit);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Top"), fontFaces, brush, 115f, 110f, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Back"), fontFaces, brush, 135f, 60f, stringFormat);
+			grfx.DrawString(AScEnvironnement.Traduit("Manifold Right"), fontFaces, brush, 170f, 90f, stringFormat);
+			grfx.DrawLine(pen, new Point(faceAvant[0].X - 5, faceAvant[0].Y), new Point(faceAvant[0].X - 65, faceAvant[0].Y));
+			grfx.DrawLine(pen, new Point(faceAvant[3].X - 5, faceAvant[3].Y), new Point(faceAvant[3].X - 65, faceAvant[3].Y));
+			grfx.DrawLine(pen, new Point(faceDroite[2].X + 5, faceDroite[2].Y), new Point(faceDroite[2].X + 65, faceDroite[2].Y));
+			grfx.DrawLine(pen, new Point(faceAvant[2].X + 5, faceAvant[2].Y), new Point(faceAvant[2].X + 65, faceAvant[2].Y));
+			grfx.DrawLine(pen, new Point(faceAvant[3].X, faceAvant[3].Y + 5), new Point(faceAvant[3].X, faceAvant[3].Y + 35));
+			grfx.DrawLine(pen, new Point(faceAvant[2].X, faceAvant[2].Y + 5), new Point(faceAvant[2].X, faceAvant[2].Y + 35));
 			// From here on every line gets an arrow at its start point, so the extension lines
 			// above must be drawn before the cap is set.
 			pen.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
-			grfx.DrawLine(pen, new Point(points[0].X - 35, points[0].Y), new Point(points[0].X - 35, points[0].Y + 10));
-			grfx.DrawLine(pen, new Point(points[3].X - 35, points[3].Y), new Point(points[3].X - 35, points[3].Y - 10));
-			grfx.DrawLine(pen, new Point(points[3].X, points[3].Y + 23), new Point(points[3].X + 10, points[3].Y + 23));
-			grfx.DrawLine(pen, new Point(points[2].X, points[2].Y + 23), new Point(points[2].X - 10, points[2].Y + 23));
-			grfx.DrawLine(pen, new Point(points[2].X + 40, points[2].Y), new Point(points[2].X + 48, points[2].Y - 10));
-			grfx.DrawLine(pen, new Point(points3[2].X + 40, points3[2].Y), new Point(points3[2].X + 32, points3[2].Y + 10));
+			grfx.DrawLine(pen, new Point(faceAvant[0].X - 35, faceAvant[0].Y), new Point(faceAvant[0].X - 35, faceAvant[0].Y + 10));
+			grfx.DrawLine(pen, new Point(faceAvant[3].X - 35, faceAvant[3].Y), new Point(faceAvant[3].X - 35, faceAvant[3].Y - 10));
+			grfx.DrawLine(pen, new Point(faceAvant[3].X, faceAvant[3].Y + 23), new Point(faceAvant[3].X + 10, faceAvant[3].Y + 23));
+			grfx.DrawLine(pen, new Point(faceAvant[2].X, faceAvant[2].Y + 23), new Point(faceAvant[2].X - 10, faceAvant[2].Y + 23));
+			grfx.DrawLine(pen, new Point(faceAvant[2].X + 40, faceAvant[2].Y), new Point(faceAvant[2].X + 48, faceAvant[2].Y - 10));
+			grfx.DrawLine(pen, new Point(faceDroite[2].X + 40, faceDroite[2].Y), new Point(faceDroite[2].X + 32, faceDroite[2].Y + 10));
 		}
 
 		protected override void DessinerVuesOrthogonales(Graphics grfx, bool selectionVisible)
@@ -203,8 +201,7 @@ namespace HFDiagram
 					// image; the others load theirs from composants.dll in the application folder.
 					if (!asiComposant.IsManifoldOnly && asiComposant.Idt != 6000000 && asiComposant.Idf != 12)
 					{
-						string text = AScEnvironnement.CheminApplication + "\\composants.dll";
-						asiComposant.LoadImageSymbole(text);
+						asiComposant.LoadImageSymbole(AScEnvironnement.CheminApplication + "\\composants.dll");
 					}
 				}
 				if (base.BarreProgression != null)
@@ -271,17 +268,17 @@ namespace HFDiagram
 						string faceComposant = base.GetFaceComposant((ASiComposant)asiNoeud);
 						if (faceComposant.CompareTo(a_Face) == 0)
 						{
-							ASiPropriete propriete2 = ((ASiComposant)asiNoeud).GetPropriete("Cavité");
-							if (propriete2 != null)
+							ASiPropriete proprieteCavite = ((ASiComposant)asiNoeud).GetPropriete("Cavité");
+							if (proprieteCavite != null)
 							{
 								a_nombreTrouve++;
 								if (text == string.Empty)
 								{
-									text = propriete2.ValeurPropriete.ToString();
+									text = proprieteCavite.ValeurPropriete.ToString();
 								}
 								else
 								{
-									text = text + " / " + propriete2.ValeurPropriete.ToString();
+									text = text + " / " + proprieteCavite.ValeurPropriete.ToString();
 								}
 							}
 						}
