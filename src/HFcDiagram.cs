@@ -223,8 +223,7 @@ namespace HFDiagram
 			{
 				label = string.Empty;
 			}
-			string nouveauLabel = componentId + label;
-			return nouveauLabel;
+			return componentId + label;
 		}
 
 		#region Connexion
